@@ -5,6 +5,7 @@ namespace DrariTro
 	using System;
 	using System.ComponentModel;
 	using System.Drawing;
+	using System.IO;
 	using System.Runtime.ExceptionServices;
 	using System.Runtime.InteropServices;
 	using System.Windows.Forms;
@@ -146,6 +147,80 @@ namespace DrariTro
 		private void ToolStripMenuItem_close_Click(object sender, EventArgs e)
 		{
 			this.Close();
+		}
+
+		/// <summary>
+		/// Runs again whenever the form gets a new handle (ShowInTaskbar makes one), so each step
+		/// here may run more than once.
+		/// </summary>
+		unsafe private void Form1_Load(object sender, EventArgs e)
+		{
+			string exeFolder = AppDomain.CurrentDomain.BaseDirectory;
+			this.Help_FilePath = Module1.ToAnsi(Path.Combine(exeFolder, "Help.html"));
+			Module1.DriverOpen();
+		}
+
+		/// <summary>
+		/// Called from Dispose: the program is ending, so the driver is closed as well.
+		/// </summary>
+		private void ReleaseComponents()
+		{
+			Module1.DriverClose();
+			// Mono does not add the tray icon to components, so it is disposed here itself;
+			// otherwise its finalizer touches the closed display and the program never ends.
+			if (this.notifyIcon1 != null)
+			{
+				this.notifyIcon1.Dispose();
+			}
+			if (this.components != null)
+			{
+				this.components.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// Opens the help file with the system's viewer.
+		/// </summary>
+		unsafe private void ShowHelp()
+		{
+			Module1.ShellExecuteA(null, null, this.Help_FilePath, null, null, 1);
+		}
+
+		/// <summary>
+		/// The bar has no caption, so the title strip drags it: the left button's grab point is kept
+		/// in mousePoint and the bar follows the mouse from there.
+		/// </summary>
+		private void pictureBox_title_MouseDown(object sender, MouseEventArgs e)
+		{
+			if (e.Button == MouseButtons.Left)
+			{
+				this.mousePoint = new Point(e.X, e.Y);
+			}
+		}
+
+		private void pictureBox_title_MouseMove(object sender, MouseEventArgs e)
+		{
+			if (e.Button == MouseButtons.Left)
+			{
+				Point grab = (Point)this.mousePoint;
+				this.Location = new Point(this.Left + e.X - grab.X, this.Top + e.Y - grab.Y);
+			}
+		}
+
+		private void button_setting_open_Click(object sender, EventArgs e)
+		{
+		}
+
+		private void button_folder_open_Click(object sender, EventArgs e)
+		{
+		}
+
+		private void button_usb_scan_Click(object sender, EventArgs e)
+		{
+		}
+
+		private void button_usb_feed_Click(object sender, EventArgs e)
+		{
 		}
 
 		/// <summary>
