@@ -157,6 +157,39 @@ namespace DrariTro
 		{
 			string exeFolder = AppDomain.CurrentDomain.BaseDirectory;
 			this.Help_FilePath = Module1.ToAnsi(Path.Combine(exeFolder, "Help.html"));
+			this.Setting_FolderPath = Module1.ToAnsi(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "DrariTro"));
+			this.Setting_FilePath = Module1.ToAnsi(Path.Combine(new string(this.Setting_FolderPath), "Setting.xml"));
+			SettingFile setting = SettingFile.Read(new string(this.Setting_FilePath));
+			this.Setting_ImgSaveTo_FolderPath = Module1.ToAnsi(setting.ImgSaveTo_FolderPath);
+			this.Setting_SavePrm = setting.SavePrm;
+			this.Setting_ShowBalloon = setting.ShowBalloon;
+			this.Setting_OpenImage = setting.OpenImage;
+			// The messages come from the language file beside the exe, one name=text line each.
+			if (!this.loc_flg)
+			{
+				this.Loc_FolderPath = Module1.ToAnsi(exeFolder);
+				this.Loc_FilePath = Module1.ToAnsi(Path.Combine(exeFolder, "Message.txt"));
+				foreach (string line in File.ReadAllLines(new string(this.Loc_FilePath)))
+				{
+					string[] pair = line.Split(new char[] { '=' }, 2);
+					switch (pair[0])
+					{
+					case "message_badfolder":
+						this.message_badfolder = Module1.ToAnsi(pair[1]);
+						break;
+					case "message_savefail":
+						this.message_savefail = pair[1];
+						break;
+					case "msg_notusbconnect":
+						this.msg_notusbconnect = Module1.ToAnsi(pair[1]);
+						break;
+					case "msg_execscanerr":
+						this.msg_execscanerr = Module1.ToAnsi(pair[1]);
+						break;
+					}
+				}
+				this.loc_flg = true;
+			}
 			Module1.DriverOpen();
 		}
 
@@ -207,12 +240,46 @@ namespace DrariTro
 			}
 		}
 
-		private void button_setting_open_Click(object sender, EventArgs e)
+		/// <summary>
+		/// Shows the settings dialog with the current save folder and format. OK keeps the new
+		/// values and writes the settings file; Cancel changes nothing.
+		/// </summary>
+		unsafe private void button_setting_open_Click(object sender, EventArgs e)
 		{
+			if (this.FormSettingObj == null)
+			{
+				this.FormSettingObj = new FormSetting();
+			}
+			FormSetting dialog = this.FormSettingObj;
+			// Setting_SavePrm follows the radio buttons' tab order.
+			RadioButton[] formats = { dialog.radioButton_FileExt_notcare, dialog.radioButton_FileExt_Jpg, dialog.radioButton_FileExt_Png, dialog.radioButton_FileExt_Pdf };
+			dialog.textBox_FilePath_SaveTo.Text = new string(this.Setting_ImgSaveTo_FolderPath);
+			formats[this.Setting_SavePrm].Checked = true;
+			if (dialog.ShowDialog(this) != DialogResult.OK)
+			{
+				return;
+			}
+			this.Setting_ImgSaveTo_FolderPath = Module1.ToAnsi(dialog.textBox_FilePath_SaveTo.Text);
+			this.Setting_SavePrm = Array.FindIndex(formats, radio => radio.Checked);
+			SettingFile setting = new SettingFile();
+			setting.ImgSaveTo_FolderPath = dialog.textBox_FilePath_SaveTo.Text;
+			setting.SavePrm = this.Setting_SavePrm;
+			setting.ShowBalloon = this.Setting_ShowBalloon;
+			setting.OpenImage = this.Setting_OpenImage;
+			setting.Write(new string(this.Setting_FilePath));
 		}
 
-		private void button_folder_open_Click(object sender, EventArgs e)
+		/// <summary>
+		/// Opens the save folder with the system's viewer; a missing folder shows message_badfolder.
+		/// </summary>
+		unsafe private void button_folder_open_Click(object sender, EventArgs e)
 		{
+			if (!Directory.Exists(new string(this.Setting_ImgSaveTo_FolderPath)))
+			{
+				MessageBox.Show(new string(this.message_badfolder));
+				return;
+			}
+			Module1.ShellExecuteA(null, null, this.Setting_ImgSaveTo_FolderPath, null, null, 1);
 		}
 
 		private void button_usb_scan_Click(object sender, EventArgs e)

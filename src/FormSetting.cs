@@ -2,6 +2,7 @@ using System;
 
 
 
+using System.IO;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
@@ -44,5 +45,35 @@ namespace DrariTro
         }
 
 
+    }
+
+    /// <summary>
+    /// The bar's settings as the settings file keeps them. A missing file gives the defaults:
+    /// the documents folder, JPEG, balloon on, open-image off.
+    /// </summary>
+    [XmlRoot("Setting")]
+    public class SettingFile
+    {
+        public string ImgSaveTo_FolderPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+        /// <summary>0 as the copyboard sent it, 1 JPEG, 2 PNG, 3 PDF.</summary>
+        public int SavePrm = 1;
+        public bool ShowBalloon = true;
+        public bool OpenImage = false;
+
+        public static SettingFile Read(string path) {
+            if (!File.Exists(path)) {
+                return new SettingFile();
+            }
+            using (FileStream stream = File.OpenRead(path)) {
+                return (SettingFile)new XmlSerializer(typeof(SettingFile)).Deserialize(stream);
+            }
+        }
+
+        public void Write(string path) {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (FileStream stream = File.Create(path)) {
+                new XmlSerializer(typeof(SettingFile)).Serialize(stream, this);
+            }
+        }
     }
 }

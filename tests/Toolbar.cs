@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -29,6 +30,7 @@ namespace DrariTro.Tests
             File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" >> \"" + ViewerLog + "\"\n");
             Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
             Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", NewFolder());
         }
 
         public static string NewFolder()
@@ -50,6 +52,17 @@ namespace DrariTro.Tests
                 }
             }
             Environment.SetEnvironmentVariable("COPYBOARD_PANELS", folder);
+        }
+
+        /// <summary>Starts from a new settings file that saves into the folder in the format.</summary>
+        public static void Settings(string saveFolder, int savePrm)
+        {
+            string config = NewFolder();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+            SettingFile setting = new SettingFile();
+            setting.ImgSaveTo_FolderPath = saveFolder;
+            setting.SavePrm = savePrm;
+            setting.Write(Path.Combine(config, "DrariTro", "Setting.xml"));
         }
 
         public static Form1 Start()
@@ -84,6 +97,53 @@ namespace DrariTro.Tests
         public static MouseEventArgs Mouse(MouseButtons button, int x, int y)
         {
             return new MouseEventArgs(button, 1, x, y, 0);
+        }
+
+        /// <summary>
+        /// Runs the action; the dialog it opens is handed to answer, which closes it. A failed
+        /// answer closes the dialog too and fails the test afterwards.
+        /// </summary>
+        public static void Answer(Action action, Action<Form> answer)
+        {
+            Exception failure = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (dialog == null)
+                {
+                    return;
+                }
+                timer.Stop();
+                try
+                {
+                    answer(dialog);
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                    dialog.Close();
+                }
+            };
+            timer.Start();
+            action();
+            timer.Dispose();
+            if (failure != null)
+            {
+                throw failure;
+            }
+        }
+
+        /// <summary>The text of the message box that the action shows, or null.</summary>
+        public static string Message(Action action)
+        {
+            string text = null;
+            Answer(action, box =>
+            {
+                text = (string)box.GetType().GetField("msgbox_text", Members).GetValue(box);
+                box.Close();
+            });
+            return text;
         }
 
         /// <summary>What the system's viewer has been asked to open so far.</summary>
