@@ -5,11 +5,14 @@ namespace DrariTro
 	using System;
 	using System.ComponentModel;
 	using System.Drawing;
+	using System.Drawing.Imaging;
 	using System.IO;
 	using System.Runtime.ExceptionServices;
 	using System.Runtime.InteropServices;
 	using System.Windows.Forms;
 	using Microsoft.Win32;
+	using PdfSharp.Drawing;
+	using PdfSharp.Pdf;
 
 	public partial class Form1 : Form
 	{
@@ -282,12 +285,134 @@ namespace DrariTro
 			Module1.ShellExecuteA(null, null, this.Setting_ImgSaveTo_FolderPath, null, null, 1);
 		}
 
-		private void button_usb_scan_Click(object sender, EventArgs e)
+		/// <summary>
+		/// Scans the copyboard's current panel and saves the image as a new file in the save folder,
+		/// with the progress strip shown meanwhile. A press while a scan runs does nothing.
+		/// </summary>
+		unsafe private void button_usb_scan_Click(object sender, EventArgs e)
 		{
+			if (this.bCommunicating)
+			{
+				return;
+			}
+			if (!Module1.IsConnected())
+			{
+				MessageBox.Show(new string(this.msg_notusbconnect));
+				return;
+			}
+			string folder = new string(this.Setting_ImgSaveTo_FolderPath);
+			if (!Directory.Exists(folder))
+			{
+				MessageBox.Show(new string(this.message_badfolder));
+				return;
+			}
+			this.bCommunicating = true;
+			this.progress_save = 10;
+			this.RenewProgress();
+			this.Refresh();
+			byte[] data = Module1.Scan();
+			string path = null;
+			if (data == null)
+			{
+				MessageBox.Show(new string(this.msg_execscanerr));
+			}
+			else
+			{
+				this.progress_save = 50;
+				this.RenewProgress();
+				this.Refresh();
+				try
+				{
+					path = this.SaveScan(data, folder);
+				}
+				catch (Exception)
+				{
+					MessageBox.Show(this.message_savefail);
+				}
+			}
+			this.progress_save = path == null ? 0 : 100;
+			this.RenewProgress();
+			this.bCommunicating = false;
+			if (path == null)
+			{
+				return;
+			}
+			if (this.Setting_ShowBalloon)
+			{
+				this.notifyIcon1.ShowBalloonTip(3000);
+			}
+			if (this.Setting_OpenImage)
+			{
+				Module1.ShellExecuteA(null, null, Module1.ToAnsi(path), null, null, 1);
+			}
 		}
 
-		private void button_usb_feed_Click(object sender, EventArgs e)
+		/// <summary>
+		/// Saves the image data in Setting_SavePrm's format (0 as the copyboard sent it) as a new
+		/// file in the folder: a name already taken gets a number, so no earlier scan is overwritten.
+		/// </summary>
+		private string SaveScan(byte[] data, string folder)
 		{
+			using (Image image = Image.FromStream(new MemoryStream(data)))
+			{
+				string[] extensions = { null, ".jpg", ".png", ".pdf" };
+				string extension = extensions[this.Setting_SavePrm];
+				if (extension == null)
+				{
+					ImageCodecInfo codec = Array.Find(ImageCodecInfo.GetImageDecoders(), c => c.FormatID == image.RawFormat.Guid);
+					extension = codec.FilenameExtension.Split(';')[0].Substring(1).ToLowerInvariant();
+				}
+				string name = Path.Combine(folder, DateTime.Now.ToString("yyyyMMdd_HHmmss"));
+				string path = name + extension;
+				for (int i = 1; File.Exists(path); i++)
+				{
+					path = name + "_" + i + extension;
+				}
+				switch (this.Setting_SavePrm)
+				{
+				case 1:
+					image.Save(path, ImageFormat.Jpeg);
+					break;
+				case 2:
+					image.Save(path, ImageFormat.Png);
+					break;
+				case 3:
+					using (MemoryStream png = new MemoryStream())
+					using (PdfDocument document = new PdfDocument())
+					{
+						image.Save(png, ImageFormat.Png);
+						PdfPage page = document.AddPage();
+						using (XImage picture = XImage.FromStream(png))
+						{
+							page.Width = XUnit.FromPoint(picture.PointWidth);
+							page.Height = XUnit.FromPoint(picture.PointHeight);
+							using (XGraphics graphics = XGraphics.FromPdfPage(page))
+							{
+								graphics.DrawImage(picture, 0, 0);
+							}
+						}
+						document.Save(path);
+					}
+					break;
+				default:
+					File.WriteAllBytes(path, data);
+					break;
+				}
+				return path;
+			}
+		}
+
+		/// <summary>
+		/// Advances the copyboard's sheet to the next panel.
+		/// </summary>
+		unsafe private void button_usb_feed_Click(object sender, EventArgs e)
+		{
+			if (!Module1.IsConnected())
+			{
+				MessageBox.Show(new string(this.msg_notusbconnect));
+				return;
+			}
+			Module1.Feed();
 		}
 
 		/// <summary>

@@ -26,6 +26,21 @@ namespace DrariTro
 			return Copyboard.IsOpen && Copyboard.Attached;
 		}
 
+		/// <summary>Scans the copyboard's current panel: its image data, or null when the scan fails.</summary>
+		public static byte[] Scan()
+		{
+			return IsConnected() ? Copyboard.Scan() : null;
+		}
+
+		/// <summary>Advances the copyboard's sheet one panel.</summary>
+		public static void Feed()
+		{
+			if (IsConnected())
+			{
+				Copyboard.Feed();
+			}
+		}
+
 		/// <summary>Showing the bar makes a new window handle; the driver keeps the current one.</summary>
 		public static void SetNewHandle(HWND__* hWnd)
 		{

@@ -55,13 +55,14 @@ namespace DrariTro.Tests
         }
 
         /// <summary>Starts from a new settings file that saves into the folder in the format.</summary>
-        public static void Settings(string saveFolder, int savePrm)
+        public static void Settings(string saveFolder, int savePrm, bool openImage = false)
         {
             string config = NewFolder();
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
             SettingFile setting = new SettingFile();
             setting.ImgSaveTo_FolderPath = saveFolder;
             setting.SavePrm = savePrm;
+            setting.OpenImage = openImage;
             setting.Write(Path.Combine(config, "DrariTro", "Setting.xml"));
         }
 
