@@ -29,16 +29,13 @@ namespace DrariTro
 		/// <summary>Scans the copyboard's current panel: its image data, or null when the scan fails.</summary>
 		public static byte[] Scan()
 		{
-			return IsConnected() ? Copyboard.Scan() : null;
+			return Copyboard.Scan();
 		}
 
 		/// <summary>Advances the copyboard's sheet one panel.</summary>
 		public static void Feed()
 		{
-			if (IsConnected())
-			{
-				Copyboard.Feed();
-			}
+			Copyboard.Feed();
 		}
 
 		/// <summary>Showing the bar makes a new window handle; the driver keeps the current one.</summary>
