@@ -442,6 +442,9 @@ namespace DrariTro
 					// a clone of it, not the loaded bitmap itself.
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -454,6 +457,9 @@ namespace DrariTro
 					Image previous = this.button_usb_scan.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -475,6 +481,9 @@ namespace DrariTro
 					Image previous = this.button_usb_scan.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -487,6 +496,9 @@ namespace DrariTro
 					Image previous = this.button_usb_scan.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -508,6 +520,9 @@ namespace DrariTro
 					Image previous = this.button_usb_scan.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -520,6 +535,9 @@ namespace DrariTro
 					Image previous = this.button_usb_scan.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -541,6 +559,9 @@ namespace DrariTro
 					Image previous = this.button_usb_scan.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -553,6 +574,9 @@ namespace DrariTro
 					Image previous = this.button_usb_scan.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -575,6 +599,9 @@ namespace DrariTro
 					Image previous = this.button_usb_feed.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -587,6 +614,9 @@ namespace DrariTro
 					Image previous = this.button_usb_feed.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -605,6 +635,9 @@ namespace DrariTro
 					Image previous = this.button_usb_feed.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -617,6 +650,9 @@ namespace DrariTro
 					Image previous = this.button_usb_feed.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -635,6 +671,9 @@ namespace DrariTro
 					Image previous = this.button_usb_feed.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -647,6 +686,9 @@ namespace DrariTro
 					Image previous = this.button_usb_feed.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -665,6 +707,9 @@ namespace DrariTro
 					Image previous = this.button_usb_feed.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -677,6 +722,9 @@ namespace DrariTro
 					Image previous = this.button_usb_feed.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -699,6 +747,9 @@ namespace DrariTro
 					Image previous = this.button_folder_open.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -711,6 +762,9 @@ namespace DrariTro
 					Image previous = this.button_folder_open.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -729,6 +783,9 @@ namespace DrariTro
 					Image previous = this.button_folder_open.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -741,6 +798,9 @@ namespace DrariTro
 					Image previous = this.button_folder_open.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -759,6 +819,9 @@ namespace DrariTro
 					Image previous = this.button_folder_open.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -771,6 +834,9 @@ namespace DrariTro
 					Image previous = this.button_folder_open.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -789,6 +855,9 @@ namespace DrariTro
 					Image previous = this.button_folder_open.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -801,6 +870,9 @@ namespace DrariTro
 					Image previous = this.button_folder_open.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -823,6 +895,9 @@ namespace DrariTro
 					Image previous = this.button_setting_open.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -835,6 +910,9 @@ namespace DrariTro
 					Image previous = this.button_setting_open.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -853,6 +931,9 @@ namespace DrariTro
 					Image previous = this.button_setting_open.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -865,6 +946,9 @@ namespace DrariTro
 					Image previous = this.button_setting_open.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -883,6 +967,9 @@ namespace DrariTro
 					Image previous = this.button_setting_open.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -895,6 +982,9 @@ namespace DrariTro
 					Image previous = this.button_setting_open.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -913,6 +1003,9 @@ namespace DrariTro
 					Image previous = this.button_setting_open.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -925,6 +1018,9 @@ namespace DrariTro
 					Image previous = this.button_setting_open.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -946,6 +1042,9 @@ namespace DrariTro
 					Image previous = this.button_help.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -958,6 +1057,9 @@ namespace DrariTro
 					Image previous = this.button_help.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -976,6 +1078,9 @@ namespace DrariTro
 					Image previous = this.button_help.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -988,6 +1093,9 @@ namespace DrariTro
 					Image previous = this.button_help.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -1006,6 +1114,9 @@ namespace DrariTro
 					Image previous = this.button_help.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -1018,6 +1129,9 @@ namespace DrariTro
 					Image previous = this.button_help.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -1036,6 +1150,9 @@ namespace DrariTro
 					Image previous = this.button_help.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -1048,6 +1165,9 @@ namespace DrariTro
 					Image previous = this.button_help.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -1069,6 +1189,9 @@ namespace DrariTro
 					Image previous = this.button_close.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -1081,6 +1204,9 @@ namespace DrariTro
 					Image previous = this.button_close.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -1099,6 +1225,9 @@ namespace DrariTro
 					Image previous = this.button_close.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -1111,6 +1240,9 @@ namespace DrariTro
 					Image previous = this.button_close.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -1129,6 +1261,9 @@ namespace DrariTro
 					Image previous = this.button_close.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -1141,6 +1276,9 @@ namespace DrariTro
 					Image previous = this.button_close.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}
@@ -1159,6 +1297,9 @@ namespace DrariTro
 					Image previous = this.button_close.Image;
 					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)loaded.Clone();
+					loaded.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 			else
@@ -1171,6 +1312,9 @@ namespace DrariTro
 					Image previous = this.button_close.Image;
 					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)bitmap.Clone();
+					bitmap.Dispose();
+					Module1.DeleteObject(handle);
+					previous?.Dispose();
 				}
 			}
 		}

@@ -1,7 +1,8 @@
 // Stand-in for the user32 and kernel32 calls that Module1 makes on Windows. Those libraries are
 // not on this machine, so each call acts on the real WinForms window through its handle instead.
 // The bitmap art for ids 102-125 is missing: LoadImageA hands back a blank placeholder. The shell32
-// call ShellExecuteA opens a file with the system's viewer, xdg-open here.
+// call ShellExecuteA opens a file with the system's viewer, xdg-open here. The gdi32 call
+// DeleteObject frees the bitmap that LoadImageA handed back.
 
 namespace DrariTro
 {
@@ -76,6 +77,15 @@ namespace DrariTro
 				return bitmap.GetHbitmap().ToPointer();
 			}
 		}
+
+		/// <summary>Frees a bitmap from LoadImageA. Under Mono that handle is a GDI+ image.</summary>
+		public static int DeleteObject(void* ho)
+		{
+			return GdipDisposeImage((IntPtr)ho) == 0 ? 1 : 0;
+		}
+
+		[DllImport("gdiplus")]
+		private static extern int GdipDisposeImage(IntPtr image);
 
 		/// <summary>
 		/// Opens the file or folder with the system's viewer, as the shell's default verb does, and

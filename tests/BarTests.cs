@@ -105,8 +105,10 @@ namespace DrariTro.Tests
                 Button feed = Get<Button>(form, "button_usb_feed");
                 Raise(scan, "OnMouseDown", Mouse(MouseButtons.Left, 1, 1));
                 Assert.Equal(110, ((Bitmap)scan.Image).GetPixel(0, 0).R);
+                Image pressed = scan.Image;
                 Raise(scan, "OnMouseHover", EventArgs.Empty);
                 Assert.Equal(111, ((Bitmap)scan.Image).GetPixel(0, 0).R);
+                Assert.Throws<ArgumentException>(() => pressed.Width);
                 Raise(feed, "OnMouseUp", Mouse(MouseButtons.Left, 1, 1));
                 Assert.Equal(117, ((Bitmap)feed.Image).GetPixel(0, 0).R);
 
