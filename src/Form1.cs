@@ -77,7 +77,7 @@ namespace DrariTro
 		private unsafe sbyte* msg_errorfl;
 		private unsafe sbyte* msg_errorel;
 		private unsafe sbyte* msg_errorother;
-		private ValueType mousePoint;
+		private Point mousePoint;
 		private Button button_usb_scan;
 		private Button button_usb_feed;
 		private Button button_folder_open;
@@ -238,8 +238,7 @@ namespace DrariTro
 		{
 			if (e.Button == MouseButtons.Left)
 			{
-				Point grab = (Point)this.mousePoint;
-				this.Location = new Point(this.Left + e.X - grab.X, this.Top + e.Y - grab.Y);
+				this.Location = new Point(this.Left + e.X - this.mousePoint.X, this.Top + e.Y - this.mousePoint.Y);
 			}
 		}
 
