@@ -7,8 +7,6 @@ namespace DrariTro
 	using System.Drawing;
 	using System.Drawing.Imaging;
 	using System.IO;
-	using System.Runtime.ExceptionServices;
-	using System.Runtime.InteropServices;
 	using System.Windows.Forms;
 	using Microsoft.Win32;
 	using PdfSharp.Drawing;
@@ -1356,14 +1354,13 @@ namespace DrariTro
 		}
 
 		/// <summary>
-		/// With A_0 true, the form's own components are released first. base.Dispose(true) sits in
-		/// finally, so it still runs if that release throws. The finalizer path (false) only calls
-		/// the base.
+		/// With disposing true, the form's own components are released first. base.Dispose(true)
+		/// sits in finally, so it still runs if that release throws. The finalizer path (false) only
+		/// calls the base.
 		/// </summary>
-		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{
