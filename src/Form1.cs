@@ -431,13 +431,13 @@ namespace DrariTro
 				{
 					// Type 0 asks for a bitmap. Flag 64 keeps the resource's own size, since width
 					// and height are passed as 0.
-					void* handle = (void*)Module1.LoadImageA(instance, 113, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 113, 0u, 0, 0, 64u);
 					// The error code is read but not used. A failed load is not detected here.
 					Module1.GetLastError();
 					Image previous = this.button_usb_scan.Image;
 					// FromHbitmap builds a managed bitmap from the GDI handle. The button is given
 					// a clone of it, not the loaded bitmap itself.
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -449,10 +449,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 112, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 112, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_usb_scan.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -473,10 +473,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 113, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 113, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_usb_scan.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -488,10 +488,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 112, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 112, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_usb_scan.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -512,10 +512,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 110, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 110, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_usb_scan.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -527,10 +527,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 112, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 112, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_usb_scan.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -551,10 +551,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 111, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 111, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_usb_scan.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -566,10 +566,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 112, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 112, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_usb_scan.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -591,10 +591,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 117, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 117, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_usb_feed.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -606,10 +606,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 116, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 116, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_usb_feed.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -627,10 +627,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 117, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 117, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_usb_feed.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -642,10 +642,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 116, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 116, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_usb_feed.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -663,10 +663,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 114, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 114, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_usb_feed.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -678,10 +678,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 116, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 116, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_usb_feed.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -699,10 +699,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 115, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 115, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_usb_feed.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -714,10 +714,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 116, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 116, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_usb_feed.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -739,10 +739,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 121, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 121, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_folder_open.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -754,10 +754,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 121, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 121, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_folder_open.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -775,10 +775,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 121, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 121, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_folder_open.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -790,10 +790,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 121, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 121, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_folder_open.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -811,10 +811,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 118, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 118, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_folder_open.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -826,10 +826,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 118, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 118, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_folder_open.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -847,10 +847,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 119, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 119, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_folder_open.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -862,10 +862,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 119, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 119, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_folder_open.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -887,10 +887,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 125, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 125, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_setting_open.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -902,10 +902,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 125, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 125, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_setting_open.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -923,10 +923,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 125, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 125, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_setting_open.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -938,10 +938,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 125, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 125, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_setting_open.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -959,10 +959,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 122, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 122, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_setting_open.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -974,10 +974,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 122, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 122, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_setting_open.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -995,10 +995,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 123, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 123, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_setting_open.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -1010,10 +1010,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 123, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 123, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_setting_open.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -1034,10 +1034,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 106, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 106, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_help.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -1049,10 +1049,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 106, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 106, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_help.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -1070,10 +1070,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 106, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 106, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_help.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -1085,10 +1085,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 106, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 106, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_help.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -1106,10 +1106,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 107, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 107, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_help.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -1121,10 +1121,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 107, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 107, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_help.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -1142,10 +1142,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 108, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 108, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_help.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -1157,10 +1157,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 108, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 108, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_help.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -1181,10 +1181,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 102, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 102, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_close.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -1196,10 +1196,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 102, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 102, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_close.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -1217,10 +1217,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 102, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 102, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_close.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -1232,10 +1232,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 102, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 102, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_close.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -1253,10 +1253,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 103, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 103, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_close.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -1268,10 +1268,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 103, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 103, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_close.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
@@ -1289,10 +1289,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 104, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 104, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_close.Image;
-					Bitmap loaded = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)loaded.Clone();
 					loaded.Dispose();
 					Module1.DeleteObject(handle);
@@ -1304,10 +1304,10 @@ namespace DrariTro
 				HINSTANCE__* instance = this.ghInst;
 				if (instance != null)
 				{
-					void* handle = (void*)Module1.LoadImageA(instance, 104, 0u, 0, 0, 64u);
+					void* handle = Module1.LoadImageA(instance, 104, 0u, 0, 0, 64u);
 					Module1.GetLastError();
 					Image previous = this.button_close.Image;
-					bitmap = (Bitmap)Image.FromHbitmap((IntPtr)handle);
+					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)bitmap.Clone();
 					bitmap.Dispose();
 					Module1.DeleteObject(handle);
