@@ -1559,15 +1559,14 @@ namespace DrariTro
 			this.notifyIcon1.Text = "Brightmark Copyboard Connect";
 			this.notifyIcon1.Visible = true;
 			this.notifyIcon1.MouseDown += new MouseEventHandler(this.notifyIcon1_MouseDown);
-			ToolStripItem[] items = new ToolStripItem[]
+			this.contextMenuStrip1.Items.AddRange(new ToolStripItem[]
 			{
 				this.ToolStripMenuItem_showToolbar,
 				this.ToolStripMenuItem_line1,
 				this.ToolStripMenuItem_help,
 				this.ToolStripMenuItem_line2,
 				this.ToolStripMenuItem_close
-			};
-			this.contextMenuStrip1.Items.AddRange(items);
+			});
 			this.contextMenuStrip1.Name = "contextMenuStrip1";
 			this.contextMenuStrip1.Size = new Size(150, 82);
 			this.ToolStripMenuItem_showToolbar.Name = "ToolStripMenuItem_showToolbar";
