@@ -439,9 +439,7 @@ namespace DrariTro
 					// a clone of it, not the loaded bitmap itself.
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -454,9 +452,7 @@ namespace DrariTro
 					Image previous = this.button_usb_scan.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -478,9 +474,7 @@ namespace DrariTro
 					Image previous = this.button_usb_scan.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -493,9 +487,7 @@ namespace DrariTro
 					Image previous = this.button_usb_scan.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -517,9 +509,7 @@ namespace DrariTro
 					Image previous = this.button_usb_scan.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -532,9 +522,7 @@ namespace DrariTro
 					Image previous = this.button_usb_scan.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -556,9 +544,7 @@ namespace DrariTro
 					Image previous = this.button_usb_scan.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -571,9 +557,7 @@ namespace DrariTro
 					Image previous = this.button_usb_scan.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_scan.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -596,9 +580,7 @@ namespace DrariTro
 					Image previous = this.button_usb_feed.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -611,9 +593,7 @@ namespace DrariTro
 					Image previous = this.button_usb_feed.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -632,9 +612,7 @@ namespace DrariTro
 					Image previous = this.button_usb_feed.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -647,9 +625,7 @@ namespace DrariTro
 					Image previous = this.button_usb_feed.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -668,9 +644,7 @@ namespace DrariTro
 					Image previous = this.button_usb_feed.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -683,9 +657,7 @@ namespace DrariTro
 					Image previous = this.button_usb_feed.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -704,9 +676,7 @@ namespace DrariTro
 					Image previous = this.button_usb_feed.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -719,9 +689,7 @@ namespace DrariTro
 					Image previous = this.button_usb_feed.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_usb_feed.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -744,9 +712,7 @@ namespace DrariTro
 					Image previous = this.button_folder_open.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -759,9 +725,7 @@ namespace DrariTro
 					Image previous = this.button_folder_open.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -780,9 +744,7 @@ namespace DrariTro
 					Image previous = this.button_folder_open.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -795,9 +757,7 @@ namespace DrariTro
 					Image previous = this.button_folder_open.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -816,9 +776,7 @@ namespace DrariTro
 					Image previous = this.button_folder_open.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -831,9 +789,7 @@ namespace DrariTro
 					Image previous = this.button_folder_open.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -852,9 +808,7 @@ namespace DrariTro
 					Image previous = this.button_folder_open.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -867,9 +821,7 @@ namespace DrariTro
 					Image previous = this.button_folder_open.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_folder_open.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -892,9 +844,7 @@ namespace DrariTro
 					Image previous = this.button_setting_open.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -907,9 +857,7 @@ namespace DrariTro
 					Image previous = this.button_setting_open.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -928,9 +876,7 @@ namespace DrariTro
 					Image previous = this.button_setting_open.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -943,9 +889,7 @@ namespace DrariTro
 					Image previous = this.button_setting_open.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -964,9 +908,7 @@ namespace DrariTro
 					Image previous = this.button_setting_open.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -979,9 +921,7 @@ namespace DrariTro
 					Image previous = this.button_setting_open.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -1000,9 +940,7 @@ namespace DrariTro
 					Image previous = this.button_setting_open.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -1015,9 +953,7 @@ namespace DrariTro
 					Image previous = this.button_setting_open.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_setting_open.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -1039,9 +975,7 @@ namespace DrariTro
 					Image previous = this.button_help.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -1054,9 +988,7 @@ namespace DrariTro
 					Image previous = this.button_help.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -1075,9 +1007,7 @@ namespace DrariTro
 					Image previous = this.button_help.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -1090,9 +1020,7 @@ namespace DrariTro
 					Image previous = this.button_help.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -1111,9 +1039,7 @@ namespace DrariTro
 					Image previous = this.button_help.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -1126,9 +1052,7 @@ namespace DrariTro
 					Image previous = this.button_help.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -1147,9 +1071,7 @@ namespace DrariTro
 					Image previous = this.button_help.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -1162,9 +1084,7 @@ namespace DrariTro
 					Image previous = this.button_help.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_help.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -1186,9 +1106,7 @@ namespace DrariTro
 					Image previous = this.button_close.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -1201,9 +1119,7 @@ namespace DrariTro
 					Image previous = this.button_close.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -1222,9 +1138,7 @@ namespace DrariTro
 					Image previous = this.button_close.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -1237,9 +1151,7 @@ namespace DrariTro
 					Image previous = this.button_close.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -1258,9 +1170,7 @@ namespace DrariTro
 					Image previous = this.button_close.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -1273,9 +1183,7 @@ namespace DrariTro
 					Image previous = this.button_close.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
 		}
@@ -1294,9 +1202,7 @@ namespace DrariTro
 					Image previous = this.button_close.Image;
 					Bitmap loaded = Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)loaded.Clone();
-					loaded.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(loaded, handle, previous);
 				}
 			}
 			else
@@ -1309,11 +1215,20 @@ namespace DrariTro
 					Image previous = this.button_close.Image;
 					bitmap = Image.FromHbitmap((IntPtr)handle);
 					this.button_close.Image = (Image)bitmap.Clone();
-					bitmap.Dispose();
-					Module1.DeleteObject(handle);
-					previous?.Dispose();
+					ReleaseSwap(bitmap, handle, previous);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Frees what a button image swap leaves behind: the loaded bitmap, its handle and the
+		/// image the button showed before.
+		/// </summary>
+		unsafe private static void ReleaseSwap(Bitmap loaded, void* handle, Image previous)
+		{
+			loaded.Dispose();
+			Module1.DeleteObject(handle);
+			previous?.Dispose();
 		}
 
 		/// <summary>
